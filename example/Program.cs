@@ -25,8 +25,8 @@ public static class ExampleGame
 
     public static void Main(string[] args)
     {
-        startGame();
-        Console.WriteLine("start: Map1Scene");
+        startGame("Map1Scene");
+        Console.WriteLine("start");
         report(0);
         foreach (string arg in args)
         {
@@ -40,7 +40,7 @@ public static class ExampleGame
     }
 
     // The first scene: the game's lasting objects, then the first map.
-    public static void startGame()
+    public static void startGame(string first_map)
     {
         scenesLoaded = SceneManager.requestedScenes.Count;
 
@@ -69,7 +69,7 @@ public static class ExampleGame
         foreach (GameObject o in first) o.SendMessage("Awake");
         foreach (GameObject o in first) o.SendMessage("Start");
 
-        SceneManager.LoadScene("Map1Scene");
+        SceneManager.LoadScene(first_map);
         loadAskedScenes();
     }
 
