@@ -18,7 +18,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time { get; private set; }
+        private static float time;
 
         private static readonly List<(float due, long order, IEnumerator routine)> waiting = new List<(float, long, IEnumerator)>();
         private static long started;
