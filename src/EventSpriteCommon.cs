@@ -1345,9 +1345,6 @@ event_data.eventNo == 179)
         // 6　何ファインダー音付アイテム獲得
         else if (event_data.eventStatus == 6)
         {
-            // オンマウスした音
-            myAudioPlayManager.playSe(event_data.onSe);
-
             GameUICommon gameUICommon = GameUICommon.g_instance;
 
 
