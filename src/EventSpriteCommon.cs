@@ -1241,8 +1241,7 @@ event_data.eventNo == 179)
                 int searchKey = i + 1;
                 if (dic.ContainsKey(searchKey.ToString()))
                 {
-                    string sceneNo = dic[searchKey.ToString()];
-                    tmpStr += sceneNo;
+                    tmpStr += dic[searchKey.ToString()];
                 }
             }
 
